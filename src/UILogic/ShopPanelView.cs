@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using FoodLogic;
+using CommonCode;
+using Utils;
+
+namespace UILogic
+{
+    public partial class ShopPanelView: MonoBehaviour
+    {
+        GameObject animalView;
+        GameObject foodView;
+        Button foodBtn;
+        Button animalBtn;
+        List<ShopItem> foodList = new List<ShopItem>();
+        List<Transform> foodUIList = new List<Transform>();//obj list
+
+        List<ShopItem> animalList = new List<ShopItem>();
+        List<Transform> animalUIList = new List<Transform>();//obj list
+        bool isInit = false;
+        public ShopPanelView()
+        {
+        }
+
+        private void Init()
+        {
+            if(isInit)
+            {
+                return;
+            }
+            // Set before the lookups so a second call cannot add the button listeners twice.
+            isInit = true;
+            animalView = transform.Find("animalView").gameObject;
+            foodView = transform.Find("foodView").gameObject;
+            foodBtn = transform.Find("foodBtnTab").GetComponent<Button>();
+            animalBtn = transform.Find("animalBtnTab").GetComponent<Button>();
+            foodBtn.onClick.AddListener(OnFoodBtn);
+            animalBtn.onClick.AddListener(OnAnimalBtn);
+            transform.Find("returnBtn").GetComponent<Button>().onClick.AddListener(OnReturnBtn);
+            InitSetFoodList();
+            InitSetAnimalList();
+        }
+
+        void InitSetFoodList()
+        {
+            List<int> unlockList = FoodLogic.FoodManager.Instance.GetUnlockFoodList();
+            foreach (var item in FoodData.Instance.dataMap.Values)
+            {   
+                ShopItem shopItem = new ShopItem();
+                shopItem.itemId = item.id;
+                shopItem.itemType = ShopItemType.ItemType_Food;
+                shopItem.price = item.value;
+                shopItem.img =  AtlasManager.LoadSprite(item.shopIcon);
+                // The unlock state is read once when the list is built, not each time the shop
+                // opens.
+                shopItem.isUnlock = unlockList.Contains(item.id);
+                foodList.Add(shopItem);
+            }
+            //排序list
+            foodList.Sort(Compare);
+            Transform template = transform.Find("foodView/Viewport/Content/template");
+            for (int i = 0; i < foodList.Count; i++)
+            {
+                // Reuses rows already made and clones the template only for new indexes; each new
+                // row copies the template scale because SetParent keeps world scale.
+                if(foodUIList.Count <= i)
+                {
+                    Transform itemUI = Instantiate(template);
+                    itemUI.SetParent(template.parent);
+                    itemUI.localScale = template.localScale;
+                    foodList[i].SetItem(itemUI);
+                    foodList[i].SetItemVisible(true);
+                    foodUIList.Add(itemUI);
+                }
+                else
+                {
+                    foodList[i].SetItem(foodUIList[i]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Unlocked items sort after locked ones; locked items sort by ascending price. Equal
+        /// prices and two unlocked items never return 0.
+        /// </summary>
+        int Compare(ShopItem a, ShopItem b)
+        {
+            if( a.isUnlock && !b.isUnlock)return 1;
+            if( !a.isUnlock && !b.isUnlock)
+            {
+                if (a.price > b.price)return 1;
+                else return -1;
+            }
+            return -1;
+        }
+        void RefreshFood(int index,FoodData data)
+        {
+           List<int> unlockList = FoodLogic.FoodManager.Instance.GetUnlockFoodList();
+        }
+        private void OnAnimalBtn()
+        {
+            animalView.SetActive(true);
+            foodView.SetActive(false);
+            Utils.SoundManager.Instance.PlaySound("button");
+        }
+
+        private void OnFoodBtn()
+        {
+            animalView.SetActive(false);
+            foodView.SetActive(true);
+            Utils.SoundManager.Instance.PlaySound("button");
+
+        }
+        private void OnReturnBtn()
+        {
+           SetVisible(false);
+           Utils.SoundManager.Instance.PlaySound("button");
+        }
+        public void SetVisible(bool isShow)
+        {
+            this.gameObject.SetActive(isShow);
+            // Init runs on the first call only, so the list is built once and later opens only
+            // refresh the coin count.
+            Init();
+            SetCoins();
+        }
+        public void SetCoins()
+        {
+            transform.Find("money/coinsNum").GetComponent<Text>().text =  GameLogic.GameManager.Instance.TotalCoins.ToString();
+        }
+    }
+}
