@@ -68,6 +68,11 @@ namespace UILogic
             GameManager.Instance.ChangeGameState(GameStateEnum.Gaming);
         }
 
+        private void SetRewardCoin()
+        {
+            transform.Find("coin").GetComponent<Text>().text = GameManager.Instance.RewardCoin.ToString();
+        }
+
         public void SetVisible(bool isShow)
         {
             transform.gameObject.SetActive(isShow);

@@ -203,6 +203,21 @@ namespace UILogic
         }
 
         /// <summary>
+        /// The countdown shows only while the next video has to wait.
+        /// </summary>
+        private void SetWatchVideoState()
+        {
+            nextWatchVideoTime.gameObject.SetActive(!CanWatchVideo());
+        }
+
+        private void HanderWatchVideoSucc()
+        {
+            Utils.Logger.LogInfo("观看奖励视频成功");
+            PlayerPrefs.SetString("watchVideoTimeStamp", Utils.TimeUtil.GetNowTimeStamp().ToString());
+            SetWatchVideoState();
+        }
+
+        /// <summary>
         /// On a failed video the button state is refreshed and no timestamp changes.
         /// </summary>
         private void HanderWatchVideoFail()

@@ -19,6 +19,17 @@ namespace UILogic
         {
         }
 
+        /// <summary>
+        /// Keeps the row and shows its icon, its price, and the lock mark while it is locked.
+        /// </summary>
+        public void SetItem(Transform item)
+        {
+            go = item.gameObject;
+            item.Find("icon").GetComponent<Image>().sprite = img;
+            item.Find("price").GetComponent<Text>().text = price.ToString();
+            item.Find("lock").gameObject.SetActive(!isUnlock);
+        }
+
        /// <summary>
        /// Shows or hides this entry by toggling its GameObject; the item data fields stay
        /// unchanged.

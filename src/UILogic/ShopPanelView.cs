@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using FoodLogic;
+using AnimalLogic;
 using CommonCode;
 using Utils;
 
@@ -58,25 +59,45 @@ namespace UILogic
                 shopItem.isUnlock = unlockList.Contains(item.id);
                 foodList.Add(shopItem);
             }
+            SetItemList(foodList, foodUIList, "foodView/Viewport/Content/template");
+        }
+
+        void InitSetAnimalList()
+        {
+            foreach (var item in AnimalData.Instance.dataMap.Values)
+            {
+                ShopItem shopItem = new ShopItem();
+                shopItem.itemId = item.id;
+                shopItem.itemType = ShopItemType.ItemType_Animal;
+                shopItem.price = item.value;
+                shopItem.img =  AtlasManager.LoadSprite(item.shopIcon);
+                shopItem.isUnlock = item.unlock != 0;
+                animalList.Add(shopItem);
+            }
+            SetItemList(animalList, animalUIList, "animalView/Viewport/Content/template");
+        }
+
+        void SetItemList(List<ShopItem> itemList, List<Transform> itemUIList, string templatePath)
+        {
             //排序list
-            foodList.Sort(Compare);
-            Transform template = transform.Find("foodView/Viewport/Content/template");
-            for (int i = 0; i < foodList.Count; i++)
+            itemList.Sort(Compare);
+            Transform template = transform.Find(templatePath);
+            for (int i = 0; i < itemList.Count; i++)
             {
                 // Reuses rows already made and clones the template only for new indexes; each new
                 // row copies the template scale because SetParent keeps world scale.
-                if(foodUIList.Count <= i)
+                if(itemUIList.Count <= i)
                 {
                     Transform itemUI = Instantiate(template);
                     itemUI.SetParent(template.parent);
                     itemUI.localScale = template.localScale;
-                    foodList[i].SetItem(itemUI);
-                    foodList[i].SetItemVisible(true);
-                    foodUIList.Add(itemUI);
+                    itemList[i].SetItem(itemUI);
+                    itemList[i].SetItemVisible(true);
+                    itemUIList.Add(itemUI);
                 }
                 else
                 {
-                    foodList[i].SetItem(foodUIList[i]);
+                    itemList[i].SetItem(itemUIList[i]);
                 }
             }
         }

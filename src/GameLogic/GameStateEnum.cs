@@ -1,0 +1,9 @@
+namespace GameLogic
+{
+    public enum GameStateEnum
+    {
+        Init,
+        Gaming,
+        End
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Google Mobile Ads AdRequest and its Builder.
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+        public class Builder
+        {
+            public AdRequest Build()
+            {
+                return new AdRequest();
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's Coroutine handle.
+namespace UnityEngine
+{
+    public class Coroutine
+    {
+    }
+}

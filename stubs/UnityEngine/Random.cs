@@ -1,0 +1,16 @@
+// Stand-in for Unity's Random.
+namespace UnityEngine
+{
+    public static class Random
+    {
+        private static readonly System.Random random = new System.Random();
+
+        /// <summary>
+        /// The max is excluded, as in Unity's integer Range.
+        /// </summary>
+        public static int Range(int min, int max)
+        {
+            return random.Next(min, max);
+        }
+    }
+}
