@@ -111,7 +111,7 @@ namespace GameLogic
             // 没有3星过来评价
             if (!IsTrigger3LevelStar && GameManager.Instance.CurrentLevel == 4)
             {
-                if (DateTime.Now.Day != lastShowPanelDateTime.Day)
+                if (DateTime.Now.Date != lastShowPanelDateTime.Date)
                 {
                     return true;
                 }
