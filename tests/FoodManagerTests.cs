@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using AnimalLogic;
 using FoodLogic;
+using UILogic;
 using UnityEngine;
 using Xunit;
 
@@ -56,5 +58,22 @@ public class FoodManagerTests
         foods.CollectAllFood();
         Assert.Same(cake, foods.ProduceFood(3));
         Assert.Equal(4, foods.ProduceFood(4).foodId);
+    }
+
+    [Fact]
+    public void ShopSortsALongListLockedByPriceThenUnlocked()
+    {
+        for (int id = 1; id <= 20; id++)
+        {
+            AnimalData.Instance.dataMap[id] = new AnimalData { id = id, unlock = 1 - id % 2, value = 100 * (id % 3), shopIcon = "Shop/cat" };
+        }
+        Transform canvas = new GameObject("Canvas").transform;
+        UIManager.Instance.Init(canvas);
+        UIManager.Instance.SetShopPanelVisible(true);
+        Transform content = canvas.Find("ShopPanel/animalView/Viewport/Content");
+        string[] rows = Enumerable.Range(1, 20).Select(i => content.GetChild(i)).Select(row => (row.Find("lock").gameObject.activeSelf ? "L" : "U") + row.Find("price").GetComponent<UnityEngine.UI.Text>().text).ToArray();
+        Assert.Equal(rows.Take(10).OrderBy(row => int.Parse(row.Substring(1))), rows.Take(10));
+        Assert.All(rows.Take(10), row => Assert.StartsWith("L", row));
+        Assert.All(rows.Skip(10), row => Assert.StartsWith("U", row));
     }
 }

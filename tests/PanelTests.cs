@@ -83,7 +83,7 @@ public class PanelTests
         string[][] s = Game.Run(Game.NewPrefs("{\"TotalCoins\":45}"), null, "tap InitPanel/shopBtn", "tap ShopPanel/animalBtnTab", "tap ShopPanel/foodBtnTab", "tap ShopPanel/returnBtn", "tap InitPanel/shopBtn");
         Assert.Contains("ShopPanel/money/coinsNum \"45\"", s[1]);
         string[] icons = s[1].Where(l => l.StartsWith(food + "/icon")).ToArray();
-        Assert.Equal(new[] { "[cheese]", "[pizza]", "[cake]", "[bread]", "[apple]" }, icons.Select(l => l.Split(' ')[1]));
+        Assert.Equal(new[] { "[cheese]", "[pizza]", "[cake]", "[apple]", "[bread]" }, icons.Select(l => l.Split(' ')[1]));
         Assert.Equal(3, s[1].Count(l => l == food + "/lock"));
         Assert.Contains(food + "/price \"300\"", s[1]);
         Assert.Equal(3, s[2].Count(l => l == "ShopPanel/animalView/Viewport/Content/template(Clone)"));

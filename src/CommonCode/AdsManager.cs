@@ -38,20 +38,30 @@ namespace CommonCode
 
 		private bool needRunOnAdsFinish = false;
 		private bool needRunOnAdsFail = false;
+		private Queue<Action> mainThreadActions = new Queue<Action>();
 
 		/// <summary>
-		/// SDK events only raise flags. The callbacks run here, in a later Update, and each runs at
-		/// most once because its field is cleared afterwards.
+		/// SDK events come on the SDK's thread, so they only raise flags or queue their work. The
+		/// queued work and the callbacks run here, in a later Update, and each callback runs at
+		/// most once because its field is cleared before it runs.
 		/// </summary>
 		private void Update()
 		{
+			lock (mainThreadActions)
+			{
+				while (mainThreadActions.Count > 0)
+				{
+					mainThreadActions.Dequeue()();
+				}
+			}
 			if (needRunOnAdsFinish)
 			{
 				needRunOnAdsFinish = false;
 				if (null != onAdsFinishDelegate)
 				{
-					onAdsFinishDelegate();
+					Action onFinish = onAdsFinishDelegate;
 					onAdsFinishDelegate = null;
+					onFinish();
 				}
 			}
 			if (needRunOnAdsFail)
@@ -59,9 +69,18 @@ namespace CommonCode
 				needRunOnAdsFail = false;
 				if (null != onAdsFailDelegate)
 				{
-					onAdsFailDelegate();
+					Action onFail = onAdsFailDelegate;
 					onAdsFailDelegate = null;
+					onFail();
 				}
+			}
+		}
+
+		private void runOnMainThread(Action action)
+		{
+			lock (mainThreadActions)
+			{
+				mainThreadActions.Enqueue(action);
 			}
 		}
 
@@ -95,7 +114,7 @@ namespace CommonCode
 			{
 				Debug.Log("AdsManager bannerView.OnAdFailedToLoad");
 				// Retries every 6 seconds on the same view, with no limit.
-				StartCoroutine(loadBannerAdDelay(6f, adid));
+				runOnMainThread(delegate { StartCoroutine(loadBannerAdDelay(6f, adid)); });
 			};
 			bannerView.OnAdOpening += delegate (object sender, EventArgs args)
 			{
@@ -144,7 +163,7 @@ namespace CommonCode
 			};
 			interstitial.OnAdFailedToLoad += delegate (object sender, AdFailedToLoadEventArgs args) {
 				Debug.Log("AdsManager interstitial.OnAdFailedToLoad");
-				StartCoroutine(loadInterstitialAdDelay(6f, adid));
+				runOnMainThread(delegate { StartCoroutine(loadInterstitialAdDelay(6f, adid)); });
 			};
 			interstitial.OnAdOpening += delegate (object sender, EventArgs args)
 			{
@@ -154,15 +173,18 @@ namespace CommonCode
 			// once. Remove runs before Add because Dictionary.Add throws on an existing key.
 			interstitial.OnAdClosed += delegate (object sender, EventArgs args) {
 				Debug.Log("AdsManager interstitial.OnAdClosed");
-				InterstitialAd newInterstitial = getNewInterstitialAd(adid);
-				if (interstitials.ContainsKey(adid))
+				runOnMainThread(delegate
 				{
-					interstitials[adid].Destroy();
-					interstitials.Remove(adid);
-				}
-				interstitials.Add(adid, newInterstitial);
-				newInterstitial.LoadAd(getInterstitialAdAdRequest());
-				onAdsFinish();
+					InterstitialAd newInterstitial = getNewInterstitialAd(adid);
+					if (interstitials.ContainsKey(adid))
+					{
+						interstitials[adid].Destroy();
+						interstitials.Remove(adid);
+					}
+					interstitials.Add(adid, newInterstitial);
+					newInterstitial.LoadAd(getInterstitialAdAdRequest());
+					onAdsFinish();
+				});
 			};
 			interstitial.OnAdLeavingApplication += delegate (object sender, EventArgs args)
 			{
@@ -206,7 +228,7 @@ namespace CommonCode
 			};
 			RewardBasedVideoAd.Instance.OnAdFailedToLoad += delegate (object sender, AdFailedToLoadEventArgs args) {
 				Debug.Log("AdsManager RewardBasedVideoAd.Instance.OnAdFailedToLoad " + args.Message);
-				StartCoroutine(loadRewardedVideoDelay(6f, adid));
+				runOnMainThread(delegate { StartCoroutine(loadRewardedVideoDelay(6f, adid)); });
 			};
 			RewardBasedVideoAd.Instance.OnAdOpening += delegate (object sender, EventArgs args)
 			{
@@ -226,7 +248,7 @@ namespace CommonCode
 			RewardBasedVideoAd.Instance.OnAdClosed += delegate (object sender, EventArgs args) {
 				Debug.Log("AdsManager RewardBasedVideoAd.Instance.OnAdClosed");
 				RewardBasedVideoAd.Instance.LoadAd(getRewardedVideoAdRequest(), adid);
-				StartCoroutine(AfterRewardAdClosed());
+				runOnMainThread(delegate { StartCoroutine(AfterRewardAdClosed()); });
 			};
 			RewardBasedVideoAd.Instance.OnAdLeavingApplication += delegate (object sender, EventArgs args)
 			{

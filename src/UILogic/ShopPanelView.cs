@@ -104,17 +104,16 @@ namespace UILogic
 
         /// <summary>
         /// Unlocked items sort after locked ones; locked items sort by ascending price. Equal
-        /// prices and two unlocked items never return 0.
+        /// prices and two unlocked items compare equal.
         /// </summary>
         int Compare(ShopItem a, ShopItem b)
         {
             if( a.isUnlock && !b.isUnlock)return 1;
             if( !a.isUnlock && !b.isUnlock)
             {
-                if (a.price > b.price)return 1;
-                else return -1;
+                return a.price.CompareTo(b.price);
             }
-            return -1;
+            return a.isUnlock ? 0 : -1;
         }
         void RefreshFood(int index,FoodData data)
         {

@@ -1,10 +1,12 @@
 // A plain stand-in for the Google Mobile Ads service: there is no network, so an ad "loads" by
 // itself. As the real SDK, it answers on a later frame (Host.RunFrame), never inside the call.
 // NoFill (ADS_NO_FILL=1) makes every load fail; Skip (ADS_SKIP=1) makes every rewarded video
-// close without its reward.
+// close without its reward. As on a device, events are raised on the SDK's own thread, not on
+// Unity's main thread; an exception in a handler is logged there.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 
 namespace GoogleMobileAds.Api
 {
@@ -82,7 +84,19 @@ namespace GoogleMobileAds.Api
             pending.Clear();
             foreach (Action step in due)
             {
-                step();
+                Thread sdk = new Thread(() =>
+                {
+                    try
+                    {
+                        step();
+                    }
+                    catch (Exception e)
+                    {
+                        UnityEngine.Debug.Log(e.Message);
+                    }
+                });
+                sdk.Start();
+                sdk.Join();
             }
         }
     }

@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
@@ -16,6 +17,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> roots = new List<GameObject>();
         private static readonly List<KeyValuePair<IEnumerator, double>> routines = new List<KeyValuePair<IEnumerator, double>>();
         private static double clock;
+        private static Thread mainThread;
 
         /// <summary>
         /// Runs one frame of the given length: Update on every active behaviour of the scene, then
@@ -23,6 +25,7 @@ namespace UnityEngine
         /// </summary>
         public static void RunFrame(float seconds)
         {
+            mainThread = Thread.CurrentThread;
             Time.deltaTime = seconds;
             clock += seconds;
             foreach (GameObject root in roots.ToArray())
@@ -77,6 +80,10 @@ namespace UnityEngine
 
         internal static void StartCoroutine(IEnumerator routine)
         {
+            if (mainThread != null && mainThread != Thread.CurrentThread)
+            {
+                throw new InvalidOperationException("StartCoroutine can only be called from the main thread.");
+            }
             if (routine.MoveNext())
             {
                 WaitForSeconds wait = routine.Current as WaitForSeconds;
