@@ -47,12 +47,15 @@ namespace CommonCode
 		/// </summary>
 		private void Update()
 		{
+			Action[] actions;
 			lock (mainThreadActions)
 			{
-				while (mainThreadActions.Count > 0)
-				{
-					mainThreadActions.Dequeue()();
-				}
+				actions = mainThreadActions.ToArray();
+				mainThreadActions.Clear();
+			}
+			foreach (Action action in actions)
+			{
+				action();
 			}
 			if (needRunOnAdsFinish)
 			{
