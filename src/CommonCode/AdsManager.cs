@@ -141,8 +141,7 @@ namespace CommonCode
 
 		private AdRequest getBannerAdRequest()
 		{
-			AdRequest bannerAdRequest = new AdRequest.Builder().Build();
-			return bannerAdRequest;
+			return new AdRequest.Builder().Build();
 		}
 
 		public void addInterstitialId(string adid)
@@ -214,9 +213,8 @@ namespace CommonCode
 
 		private AdRequest getInterstitialAdAdRequest()
 		{
-			AdRequest adRequest = new AdRequest.Builder()
+			return new AdRequest.Builder()
 				.Build();
-			return adRequest;
 		}
 
 		public void addRewardedVideoId(string adid)
@@ -284,9 +282,8 @@ namespace CommonCode
 
 		private AdRequest getRewardedVideoAdRequest()
 		{
-			AdRequest adRequest = new AdRequest.Builder()
+			return new AdRequest.Builder()
 				.Build();
-			return adRequest;
 		}
 
 		/// <summary>

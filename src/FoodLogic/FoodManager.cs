@@ -74,8 +74,7 @@ namespace FoodLogic
                 foodId = randomList[UnityEngine.Random.Range(0, randomList.Count)];
             }
                 
-            var food = normalFoodFactory.ProduceFood(foodId);
-            return food;
+            return normalFoodFactory.ProduceFood(foodId);
         }
 
         public FoodBase ProduceFood(int foodId)
